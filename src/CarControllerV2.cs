@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class CarControllerV2 : MonoBehaviour {
+	
+	public float motorInput;
+	public bool steeringWheelControl;
+	public static CarControllerV2 player; // The player's car
+}
