@@ -23,11 +23,26 @@ public static class Scene
 		Screen.width = 1280;
 		Screen.height = 800;
 		Application.LoadLevel(script == "Loading" ? "Loading" : "Level_" + level);
+		// A level's scene also has the player's car and the race's manager, with its pause button and pause menu
 		MonoBehaviour screen = Build(script);
 		if (script == "NewNavScript")
 		{
 			screen.gameObject.AddComponent<NavMeshAgent>();
 			screen.gameObject.AddComponent<CarControllerV2>();
+		}
+		if (script != "Loading")
+		{
+			GameObject car = new GameObject("Player");
+			car.tag = "Player";
+			car.AddComponent<CarControllerV2>();
+			RandomPos race = new GameObject("RandomPos").AddComponent<RandomPos>();
+			GameObject button = new GameObject("pause");
+			button.transform.parent = race.transform;
+			button.transform.position = new Vector3(0.88f, 0.86f, 5);
+			race.pauseButton = button.AddComponent<GUITexture>();
+			race.pauseButton.pixelInset = buttonSize;
+			race.pauseMenu = (script == "PausePage" ? screen : Build("PausePage")).gameObject;
+			race.pauseMenu.SetActive(false);
 		}
 		return screen;
 	}

@@ -148,4 +148,30 @@ public class ScreenTests
 		Assert.Equal(new Vector3(-4, 0, 12), car.GetComponent<NavMeshAgent>().destination);
 		Assert.Equal(1f, car.GetComponent<CarControllerV2>().motorInput);
 	}
+
+	[Fact]
+	public void PauseButtonOpensThePauseMenuWhoseButtonsResumeAndRetry()
+	{
+		PausePage menu = (PausePage)Scene.Load("PausePage", 2);
+		Host.Run(1);
+		Assert.True(Scene.Click("pause"));
+		Assert.Equal(0, Time.timeScale);
+		Assert.True(menu.gameObject.activeSelf);
+		Assert.False(RandomPos.pause.gameObject.activeSelf);
+
+		Host.Run(1);
+		Assert.True(Scene.Click("close"));
+		Assert.Equal(1, Time.timeScale);
+		Assert.False(menu.gameObject.activeSelf);
+		Assert.True(RandomPos.pause.gameObject.activeSelf);
+		Assert.True(CarControllerV2.player.steeringWheelControl);
+
+		Assert.True(Scene.Click("pause"));
+		Assert.False(CarControllerV2.player.steeringWheelControl);
+		Host.Run(1);
+		Assert.True(Scene.Click("retry"));
+		Assert.Equal(1, Time.timeScale);
+		Assert.Equal("Level_2", Application.loadedLevelName);
+		Assert.Null(GameObject.Find("RandomPos"));
+	}
 }
