@@ -23,13 +23,13 @@ public static class Scene
 		Screen.width = 1280;
 		Screen.height = 800;
 		Application.LoadLevel(script == "Loading" ? "Loading" : "Level_" + level);
-		// A level's scene also has the player's car and the race's manager, with its pause button and pause menu
 		MonoBehaviour screen = Build(script);
 		if (script == "NewNavScript")
 		{
 			screen.gameObject.AddComponent<NavMeshAgent>();
 			screen.gameObject.AddComponent<CarControllerV2>();
 		}
+		// A level's scene also has the player's car and the race's manager, with its pause button and pause menu
 		if (script != "Loading")
 		{
 			GameObject car = new GameObject("Player");
@@ -73,7 +73,8 @@ public static class Scene
 	public static bool Click(string name)
 	{
 		GameObject button = GameObject.Find(name);
-		return button != null && button.GetComponent<GUITexture>() != null && Host.Click(button.GetComponent<GUITexture>());
+		GUITexture texture = button == null ? null : button.GetComponent<GUITexture>();
+		return texture != null && Host.Click(texture);
 	}
 }
 

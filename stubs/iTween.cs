@@ -57,11 +57,12 @@ public class iTween : MonoBehaviour
 			moving = true;
 		}
 		float t = Math.Min(1, (elapsed - delay) / Get("time", 1));
+		float eased = Ease(t);
 		Vector3 position = transform.position;
 		if (args.ContainsKey("x"))
-			position.x = from.x + (Get("x", 0) - from.x) * Ease(t);
+			position.x = from.x + (Get("x", 0) - from.x) * eased;
 		if (args.ContainsKey("y"))
-			position.y = from.y + (Get("y", 0) - from.y) * Ease(t);
+			position.y = from.y + (Get("y", 0) - from.y) * eased;
 		transform.position = position;
 		if (t >= 1)
 			args = null;

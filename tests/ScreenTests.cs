@@ -50,13 +50,12 @@ public class ScreenTests
 		Assert.Equal(21, PlayerPrefs.GetInt("UnlockLevels"));
 	}
 
-	static LevelComplete Results()
+	static void Results()
 	{
-		LevelComplete screen = (LevelComplete)Scene.Load("LevelComplete", 4);
+		Scene.Load("LevelComplete", 4);
 		Host.Run(3);
 		Assert.True(Scene.Click("next"));
 		Host.Run(3);
-		return screen;
 	}
 
 	[Fact]
