@@ -220,12 +220,12 @@ private bool moveFlares;
 		   ||PlayerPrefs.GetInt("UnlockLevels")==7
 		   ||PlayerPrefs.GetInt("UnlockLevels")==9)
 		{
-			int ab = UnityEngine.Random.Range(0,2); 
-			if(ab==0)
+			int alert = UnityEngine.Random.Range(0,2); 
+			if(alert==0)
 			{
 				NativeAlertExample.ShowAlert();
 			}
-			if(ab==1)
+			if(alert==1)
 			{
 				NativeAlertExample.ShowAlert1();
 			}
