@@ -13,7 +13,7 @@ public class Loading : MonoBehaviour {
 	public  static string levelName = string.Empty;
 	void Start () 
 	{
-		GuiTextureSizer(loading,1280,800);
+		GuiTextureSizer(loading,buildTexPageWidth,buildTexPageHeight);
 		
 	}
 	 
