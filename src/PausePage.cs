@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class PausePage : MonoBehaviour {
 	
-	public GUITexture Frame; // Panel on paintage page
+	public GUITexture Frame; // Panel on pause page
 	public GUITexture Title; // Paused Title
 	public GUITexture home; // Home Button
 	public GUITexture retry; // Retry Button
